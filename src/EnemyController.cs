@@ -75,7 +75,7 @@ public class EnemyController : MonoBehaviour
                 }
                 // Marks are placed only on untagged surfaces, so the player and tagged objects get
                 // none.
-                if (index == 2 && hit.collider.gameObject.tag == "Untagged")
+                if (index == 2 && Physics.Raycast(ray, out hit) && hit.collider.gameObject.tag == "Untagged")
                 {
                     ShotCooldown--;
                     if (ShotCooldown < 1)

@@ -47,6 +47,10 @@ public class PlayerStatus : MonoBehaviour
     public void Start()
     {
     }
+    public void Update()
+    {
+        InvulnerableTime = Math.Max(0, InvulnerableTime - Time.deltaTime);
+    }
     public void Main()
     {
     }
