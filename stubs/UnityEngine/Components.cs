@@ -85,7 +85,9 @@ namespace UnityEngine {
 
     public class AudioSource : Behaviour {
         float left;
-        public AudioClip clip;
+        AudioClip current;
+        /// <summary>Another clip stops the one that plays.</summary>
+        public AudioClip clip { get => current; set { if (value != current) left = 0; current = value; } }
         /// <summary>Until the clip's length has passed.</summary>
         public bool isPlaying => left > 0;
         public void Play() {
