@@ -92,6 +92,7 @@ namespace UnityEngine {
         static void Remove(GameObject gameObject) {
             destroys.Remove(gameObject);
             Scene.Remove(gameObject);
+            gameObject.transform.parent?.children.Remove(gameObject.transform);
             foreach (Transform child in gameObject.transform.children.ToList()) Remove(child.gameObject);
         }
     }
