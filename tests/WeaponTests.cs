@@ -19,10 +19,14 @@ public class WeaponTests {
         return Play.Find<WeaponController>("Weapon1");
     }
 
-    static int MeleeDamage(float enemyHeight, string swing) {
+    static void Melee() {
         Play.Load(1);
         Play.Frames(1, "Alpha3");
         Play.Frames(12);
+    }
+
+    static int MeleeDamage(float enemyHeight, string swing) {
+        Melee();
         var enemy = Play.Find<EnemyController>("Enemy");
         enemy.transform.position = new Vector3(0, enemyHeight, 3);
         Play.Frames(1, swing);
@@ -93,9 +97,7 @@ public class WeaponTests {
 
     [Fact]
     public void MeleeAlternatesSwingsWhileHeld() {
-        Play.Load(1);
-        Play.Frames(1, "Alpha3");
-        Play.Frames(12);
+        Melee();
         var swings = Play.Frames(40, "Mouse0").Where(c => c.Contains("clip \"hit")).ToList();
         Assert.Equal(new[] { "hit1", "hit2", "hit1" }, swings.Take(3).Select(c => c.Split('"')[1].Substring(0, 4)));
         Assert.Equal("—", Play.Find<Text>("ammotxt").text);
