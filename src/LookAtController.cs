@@ -15,7 +15,7 @@ public class LookAtController : MonoBehaviour {
 		animator = gameObject.GetComponent(typeof(Animator)) as Animator;
 	}
 	void Update() {
-			animator.SetLookAtWeight(0);
+			animator.SetLookAtWeight(1);
 			animator.SetLookAtPosition(obj.position);
 		// Fires every frame the key is held.
 		if (Input.GetKey(KeyCode.Alpha1))

@@ -12,6 +12,8 @@ public class MeleeWeaponController : MonoBehaviour {
     public AudioClip hit2sound;
     public AudioClip hit3sound;
     public AudioClip selectsound;
+    // The swing clip's normalizedTime in the last frame, 0 before a swing starts.
+    float hitTime;
 
     void Start() {
 
@@ -61,9 +63,9 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
 
             }
-            // Swing 1 can hit in 30% to 33% of its clip, reaching 4 units on layer mask 1; the
-            // window is narrow, so at low frame rate no frame may land in it.
-            if ((gameObject.GetComponent<Animation>()["hit1 lx"].normalizedTime >= .3f) && (gameObject.GetComponent<Animation>()["hit1 lx"].normalizedTime <= .33f) && Physics.Raycast(ray, out hit, 4, 1)) {
+            // Swing 1 hits once, in the first frame that reaches 30% of its clip, whatever the
+            // frame rate, reaching 4 units on layer mask 1.
+            if ((gameObject.GetComponent<Animation>()["hit1 lx"].normalizedTime >= .3f) && (hitTime < .3f) && Physics.Raycast(ray, out hit, 4, 1)) {
                 Debug.DrawRay(transform.position, transform.forward);
                 if (hit.collider.gameObject.tag == "playerhead")
                 {
@@ -88,6 +90,7 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
                 Debug.Log(hit.collider.gameObject.tag);
             }
+            hitTime = gameObject.GetComponent<Animation>()["hit1 lx"].normalizedTime;
         }
         else if (GetComponent<Animation>().IsPlaying("hit2 lx")) {
             if (gameObject.GetComponent<Animation>()["hit2 lx"].normalizedTime < 0.2f)
@@ -99,8 +102,8 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
 
             }
-            // Swing 2's window is 31% to 33%, 0.02 of the clip, narrower than swing 1's.
-            if ((gameObject.GetComponent<Animation>()["hit2 lx"].normalizedTime >= .31f) && (gameObject.GetComponent<Animation>()["hit2 lx"].normalizedTime <= .33f) && Physics.Raycast(ray, out hit, 4, 1)) {
+            // Swing 2 hits once, in the first frame that reaches 31% of its clip.
+            if ((gameObject.GetComponent<Animation>()["hit2 lx"].normalizedTime >= .31f) && (hitTime < .31f) && Physics.Raycast(ray, out hit, 4, 1)) {
                 Debug.DrawRay(transform.position, transform.forward);
                 if (hit.collider.gameObject.tag == "playerhead")
                 {
@@ -125,6 +128,7 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
                 Debug.Log(hit.collider.gameObject.tag);
                 }
+            hitTime = gameObject.GetComponent<Animation>()["hit2 lx"].normalizedTime;
             }
          else if (GetComponent<Animation>().IsPlaying("hit3 lx")) {
             if (gameObject.GetComponent<Animation>()["hit3 lx"].normalizedTime < 0.2f)
@@ -136,9 +140,10 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
 
             }
-            // Swing 3 from the right button hits at 43% to 45% and takes a flat 100 from head,
-            // body and feet, whatever damage is; only lsstyle tells head from body.
-            if ((gameObject.GetComponent<Animation>()["hit3 lx"].normalizedTime >= .43f) && (gameObject.GetComponent<Animation>()["hit3 lx"].normalizedTime <= .45f) && Physics.Raycast(ray, out hit, 4, 1)) {
+            // Swing 3 from the right button hits once, in the first frame that reaches 43% of its
+            // clip, and takes a flat 100 from head, body and feet, whatever damage is; only lsstyle
+            // tells head from body.
+            if ((gameObject.GetComponent<Animation>()["hit3 lx"].normalizedTime >= .43f) && (hitTime < .43f) && Physics.Raycast(ray, out hit, 4, 1)) {
                 Debug.DrawRay(transform.position, transform.forward);
                 if (hit.collider.gameObject.tag == "playerhead")
                 {
@@ -163,8 +168,10 @@ public class MeleeWeaponController : MonoBehaviour {
                 }
                 Debug.Log(hit.collider.gameObject.tag);
             }
+            hitTime = gameObject.GetComponent<Animation>()["hit3 lx"].normalizedTime;
         }
         else {
+            hitTime = 0;
             if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D))
             {
                 // Moving with Space or LeftShift held starts neither clip, so whatever clip runs

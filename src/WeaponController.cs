@@ -21,11 +21,12 @@ public class WeaponController : MonoBehaviour {
     public AudioClip reloadsound1;
     public AudioClip nonbullect;
     public int animationspeed;
+    // The knife clip's normalizedTime in the last frame, 0 before a knife starts.
+    float knifeTime;
 
     /// <summary>
-    /// Runs when the object is built, before Inspector values are applied, so localzd and
-    /// currentReserve take the field initializers (38 and 114) rather than values edited on ammo
-    /// and ammom.
+    /// Runs when the object is built, before Inspector values are applied, so Start sets localzd
+    /// and currentReserve again from the values edited on ammo and ammom.
     /// </summary>
     public WeaponController() {
         localzd = ammo;
@@ -33,6 +34,8 @@ public class WeaponController : MonoBehaviour {
     }
         
     void Start() {
+        localzd = ammo;
+        currentReserve = ammom;
         // PlayerStatus is reset on equip so no spread or firing state carries over from the last
         // weapon.
         sound = (AudioSource)GetComponent(typeof(AudioSource));
@@ -244,9 +247,9 @@ public class WeaponController : MonoBehaviour {
                 {
                     ((PlayerStatus)playerObject.GetComponent(typeof(PlayerStatus))).IsActive = false;
 
-                    // Damage is checked in the 23% to 26% window of the knife clip; the ray
-                    // reaches 4 units on layer mask 1 only.
-                    if ((gameObject.GetComponent<Animation>()["knife"].normalizedTime >= .23f)&& (gameObject.GetComponent<Animation>()["knife"].normalizedTime <= .26f) && Physics.Raycast(ray, out hit, 4, 1))
+                    // Damage is checked once, in the first frame that reaches 23% of the knife
+                    // clip, whatever the frame rate; the ray reaches 4 units on layer mask 1 only.
+                    if ((gameObject.GetComponent<Animation>()["knife"].normalizedTime >= .23f)&& (knifeTime < .23f) && Physics.Raycast(ray, out hit, 4, 1))
                     {
                         Debug.DrawRay(transform.position, transform.forward);
                         // The tags set lsstyle to 1 for a head and 2 otherwise; head and body take
@@ -271,8 +274,10 @@ public class WeaponController : MonoBehaviour {
                         }
                         Debug.Log(hit.collider.gameObject.tag);
                     }
+                    knifeTime = gameObject.GetComponent<Animation>()["knife"].normalizedTime;
                 }
                 else {
+                    knifeTime = 0;
                     ((PlayerStatus)playerObject.GetComponent(typeof(PlayerStatus))).IsActive = false;
                     // Idle replays each frame here and runs before the input checks, so any clip
                     // they start this frame takes over.

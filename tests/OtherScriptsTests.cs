@@ -67,7 +67,7 @@ public class OtherScriptsTests {
         GameObject first = Engine.Scene.Single(g => g.name == "Bullet(Clone)");
         Play.Frames(4);
         Assert.Equal(5, Engine.Scene.Count(g => g.name == "Bullet(Clone)"));
-        Assert.Equal(320, first.transform.position.z, 1);
+        Assert.Equal(6.4f, first.transform.position.z, 2);
         Assert.True(first.transform.localScale.x < 0.5f);
         Play.Frames(8);
         Assert.DoesNotContain(first, Engine.Scene);

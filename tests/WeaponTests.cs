@@ -25,12 +25,13 @@ public class WeaponTests {
         Play.Frames(12);
     }
 
-    static int MeleeDamage(float enemyHeight, string swing) {
+    static int MeleeDamage(float enemyHeight, string swing, float frameTime = 0.02f) {
         Melee();
+        Engine.FrameTime = frameTime;
         var enemy = Play.Find<EnemyController>("Enemy");
         enemy.transform.position = new Vector3(0, enemyHeight, 3);
         Play.Frames(1, swing);
-        Play.Frames(12);
+        Play.Frames((int)System.Math.Round(0.24 / frameTime));
         return 100 - enemy.Health;
     }
 
@@ -85,13 +86,17 @@ public class WeaponTests {
         Assert.Equal("111", Play.Find<Text>("ammomtxt").text);
     }
 
-    [Fact]
-    public void RifleKnifeTakes100FromABodyInReach() {
+    [Theory]
+    [InlineData(0.02f)]
+    [InlineData(0.004f)]
+    [InlineData(0.05f)]
+    public void RifleKnifeTakes100FromABodyInReachOnceAtAnyFrameRate(float frameTime) {
         Rifle();
+        Engine.FrameTime = frameTime;
         var enemy = Play.Find<EnemyController>("Enemy");
         enemy.transform.position = new Vector3(0, 1.5f, 3);
         Play.Frames(1, "Mouse1");
-        Play.Frames(6);
+        Play.Frames((int)System.Math.Round(0.12 / frameTime));
         Assert.Equal(0, enemy.Health);
     }
 
@@ -109,6 +114,8 @@ public class WeaponTests {
         Assert.Equal(75, MeleeDamage(1.5f, "Mouse0"));
         Assert.Equal(37, MeleeDamage(2.2f, "Mouse0"));
         Assert.Equal(100, MeleeDamage(0.8f, "Mouse1"));
+        Assert.Equal(75, MeleeDamage(1.5f, "Mouse0", 0.004f));
+        Assert.Equal(75, MeleeDamage(1.5f, "Mouse0", 0.05f));
     }
 
     [Fact]

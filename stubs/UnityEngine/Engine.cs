@@ -20,6 +20,8 @@ namespace UnityEngine {
         /// <summary>The GUI buttons drawn in the last frame.</summary>
         public static readonly List<string> Buttons = new List<string>();
         public static int LoadedLevel { get; private set; }
+        /// <summary>The length of the next frames in seconds, 0.02 at each start.</summary>
+        public static float FrameTime;
 
         public static void AddScene(int index, Action build) => builders[index] = build;
         /// <summary>Keeps an object and its children out of the scene, as a prefab kept as an asset.</summary>
@@ -30,7 +32,8 @@ namespace UnityEngine {
 
         /// <summary>Starts the player at a scene, with time, input and the screen new.</summary>
         public static void Start(int index) {
-            Time.frames = 0;
+            Time.elapsed = 0;
+            FrameTime = 0.02f;
             Random.generator = new System.Random(0);
             Input.Set(new KeyCode[0], 0, 0);
             Input.Set(new KeyCode[0], 0, 0);
@@ -66,7 +69,7 @@ namespace UnityEngine {
                 }
             foreach (MonoBehaviour script in objects.SelectMany(g => g.GetComponents<MonoBehaviour>()))
                 if (script.enabled && script.gameObject.active && started.Contains(script)) Send(script, "OnGUI");
-            Time.frames++;
+            Time.elapsed += Time.deltaTime;
             foreach (Component part in Scene.Where(g => g.active).SelectMany(g => g.components).ToList())
                 part.Advance(Time.deltaTime);
             foreach (GameObject due in destroys.Where(d => d.Value <= Time.time).Select(d => d.Key).ToList())
@@ -135,10 +138,10 @@ namespace UnityEngine {
     }
 
     public static class Time {
-        internal static int frames;
-        /// <summary>A fixed step.</summary>
-        public static float deltaTime => 0.02f;
-        public static float time => frames * deltaTime;
+        internal static double elapsed;
+        /// <summary>The frame time that the host sets.</summary>
+        public static float deltaTime => Engine.FrameTime;
+        public static float time => (float)elapsed;
     }
 
     public static class Random {
