@@ -17,10 +17,10 @@ public class CameraMove : MonoBehaviour {
         // Clamps the raw quaternion x component to ±0.5, not an angle; on a mostly pitch-only
         // rotation that holds the look near ±60 degrees.
         if (transform.localRotation.x > 0.5f) {
-            float x = 0.5f; Quaternion r = transform.localRotation; r.x = x; ; transform.localRotation = r;
+            Quaternion r = transform.localRotation; r.x = 0.5f; transform.localRotation = r;
         }
         if (transform.localRotation.x < -0.5f) {
-            float x = -0.5f; Quaternion r = transform.localRotation; r.x = x; ; transform.localRotation = r;
+            Quaternion r = transform.localRotation; r.x = -0.5f; transform.localRotation = r;
         }
 
 

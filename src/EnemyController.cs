@@ -83,8 +83,7 @@ public class EnemyController : MonoBehaviour
                         // One mark every 10 frames while shooting; the count runs down only on
                         // frames that reach this check.
                         ShotCooldown = 10;
-                        Transform bullet;
-                        bullet = (Transform) GameObject.Instantiate(this.BulletPrefab,  (hit.point), GameObject.Find("dhrotation").transform.rotation);
+                        Transform bullet = (Transform) GameObject.Instantiate(BulletPrefab, hit.point, GameObject.Find("dhrotation").transform.rotation);
                         bullet.LookAt(transform.position);
                         bullet.RotateAroundLocal(bullet.transform.right, 1.1f);
                     }

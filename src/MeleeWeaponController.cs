@@ -30,11 +30,8 @@ public class MeleeWeaponController : MonoBehaviour {
     /// while another is playing.
     /// </summary>
     void Update() {
-        bool qq;
-        // qq is always true, so hitb == qq just tests hitb.
-        qq = true;
-        ((UnityEngine.UI.Text)GameObject.Find("ammotxt").GetComponent(typeof(UnityEngine.UI.Text))).text = ("—");
-        ((UnityEngine.UI.Text)GameObject.Find("ammomtxt").GetComponent(typeof(UnityEngine.UI.Text))).text = ("—");
+        ((UnityEngine.UI.Text)GameObject.Find("ammotxt").GetComponent(typeof(UnityEngine.UI.Text))).text = "—";
+        ((UnityEngine.UI.Text)GameObject.Find("ammomtxt").GetComponent(typeof(UnityEngine.UI.Text))).text = "—";
         RaycastHit hit = new RaycastHit();
         Ray ray = new Ray(transform.position, transform.forward);
 
@@ -200,7 +197,7 @@ public class MeleeWeaponController : MonoBehaviour {
             {
                 // When the right button is pressed in the same frame, the left click clip is the
                 // one that plays.
-                if (hitb == qq)
+                if (hitb)
                 {
                     GetComponent<Animation>().Play("hit2 lx");
                     GetComponent<Animation>()["hit2 lx"].speed = 4;

@@ -54,8 +54,8 @@ public class WeaponController : MonoBehaviour {
     /// Only one state branch runs per frame, in the order equip, reload, fire, then knife or idle.
     /// </summary>
     void Update() {
-        ((UnityEngine.UI.Text)GameObject.Find("ammotxt").GetComponent(typeof(UnityEngine.UI.Text))).text =( localzd).ToString();
-        ((UnityEngine.UI.Text)GameObject.Find("ammomtxt").GetComponent(typeof(UnityEngine.UI.Text))).text = (currentReserve).ToString();
+        ((UnityEngine.UI.Text)GameObject.Find("ammotxt").GetComponent(typeof(UnityEngine.UI.Text))).text = localzd.ToString();
+        ((UnityEngine.UI.Text)GameObject.Find("ammomtxt").GetComponent(typeof(UnityEngine.UI.Text))).text = currentReserve.ToString();
         RaycastHit hit = new RaycastHit();
         Ray ray = new Ray(transform.position, transform.forward);
         ((PlayerStatus)playerObject.GetComponent(typeof(PlayerStatus))).MaxRatio = .5f;
@@ -76,26 +76,26 @@ public class WeaponController : MonoBehaviour {
             if (!Input.GetKey(KeyCode.Space) && !Input.GetKey(KeyCode.LeftShift)&&(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D)))
                 if (isLowered == false) {
                     if (transform.localPosition.z > -.05f) {
-                        float x = transform.localPosition.z - 0.002f; Vector3 r = transform.localPosition; r.z = x; ; transform.localPosition = r;
+                        Vector3 r = transform.localPosition; r.z -= 0.002f; transform.localPosition = r;
                         
                     }
                     else {
-                        float x = -0.05f; Vector3 r = transform.localPosition; r.z = x; ; transform.localPosition = r; isLowered = true;
+                        Vector3 r = transform.localPosition; r.z = -0.05f; transform.localPosition = r; isLowered = true;
                     }
                     
                 }
                 else {
                     if (transform.localPosition.z < 0) {
-                        float x = transform.localPosition.z + 0.002f; Vector3 r = transform.localPosition; r.z = x; ; transform.localPosition = r;
+                        Vector3 r = transform.localPosition; r.z += 0.002f; transform.localPosition = r;
                         
                     }
                     else {
-                        int x = 0; Vector3 r = transform.localPosition; r.z = x; ; transform.localPosition = r;
+                        Vector3 r = transform.localPosition; r.z = 0; transform.localPosition = r;
                         isLowered = false;
                     }
                 }
             else {
-                int x = 0; Vector3 r = transform.localPosition; r.z = x; ; transform.localPosition = r;
+                Vector3 r = transform.localPosition; r.z = 0; transform.localPosition = r;
                 isLowered = false;
             }
         }
